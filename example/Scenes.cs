@@ -133,9 +133,12 @@ public static class Scenes
 		move.watchTime = Add<Slider>("watchTime");
 		move.watchTime.maxValue = 5;
 		move.watchTime.value = 5;
+		move.videoPanel = Hidden("videoPanel");
 
 		var pass = move.pass = goal.AddComponent<CheckBallPass>();
 		pass.score = move.score;
+		pass.watchTime = move.watchTime;
+		pass.videoPanel = move.videoPanel;
 		pass.glass = new GameObject("glass");
 		pass.thisClub = new GameObject("thisClub");
 		pass.GreatText = Hidden("GreatText", typeof(Animation));
