@@ -264,6 +264,7 @@ public class AdNetworkScript : MonoBehaviour
 	public void RewardedVideoSuccess ()
 	{
 		print ("Do whatever to do with game things.");
+		PlayerPrefs.SetInt ("VideoWatched", 1);
 	}
 
 	public void RewardedVideoFailure ()

@@ -67,7 +67,8 @@ public class GamePlayUI : MonoBehaviour
 	}
 
 	public void OnRestart(){
-		SceneManager.GetActiveScene ();
+		PlayerPrefs.SetInt ("Current", 0);
+		SceneManager.LoadScene (SceneManager.GetActiveScene ().name);
 		pausePanel.SetActive (false);
 		Time.timeScale = 1;
 		currScore.text = "Score: 0";

@@ -29,7 +29,11 @@ public class gameManager : MonoBehaviour
 
     public void OnSliderValueChanged()
     {
-
+        PlayerPrefs.SetFloat("sound", soundSlider.value);
+        foreach (GameObject obj in audioSources)
+        {
+            obj.GetComponent<AudioSource>().volume = soundSlider.value;
+        }
     }
 
 

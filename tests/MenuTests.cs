@@ -80,6 +80,9 @@ public class MenuTests : GameTest
 		Play("load MainMenu");
 		Assert.Equal(0.4f, Get<Slider>("soundSlider").value);
 		Assert.Equal(0.4f, Get<AudioSource>("mMBg").volume);
+		Play("call soundSlider set_value 0.7");
+		Assert.Equal(0.7f, PlayerPrefs.GetFloat("sound"));
+		Assert.Equal(0.7f, Get<AudioSource>("coinToss").volume);
 		Play("call GameManager OnPlayButtonClicked", "wait 0.6");
 		Assert.Equal(Vector3.zero, Obj("menuPanel").transform.localScale);
 		Play("call GameManager OnOptionsButtonClicked");

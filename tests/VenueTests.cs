@@ -131,6 +131,11 @@ public class VenueTests : GameTest
 		Play("call Move OnWatchUs", "wait 0.1");
 		Assert.Equal("SCORE: 1", Get<Text>("score").text);
 		Assert.False(Obj("videoPanel").activeSelf);
+		Environment.SetEnvironmentVariable("ADS_NO_FILL", "unity");
+		Throw();
+		Play("wait 4.1", "call Move OnWatchUs", "wait 0.1");
+		Assert.Contains("Facebook rewarded video shown", Log);
+		Assert.Equal("SCORE: 1", Get<Text>("score").text);
 	}
 
 	[Fact]
@@ -183,6 +188,11 @@ public class VenueTests : GameTest
 		Play("call UI OnResume");
 		Assert.Equal(1, Time.timeScale);
 		Score(2);
+		Play("call UI OnRestart", "wait 0.1");
+		Assert.False(Obj("AwesomText").activeSelf);
+		Score(1);
+		Assert.Equal("SCORE: 1", Get<Text>("score").text);
+		Assert.True(Obj("GreatText").activeSelf);
 		Play("call UI OnHome", "wait 0.1");
 		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
 		Assert.Equal(1, Time.timeScale);
