@@ -152,8 +152,6 @@ namespace UnityEngine
 
 		/// <summary>The scene's components of that type, on inactive objects too.</summary>
 		public static T[] FindObjectsOfType<T>() => EngineLoop.objects.SelectMany(o => o.components).OfType<T>().ToArray();
-
-		public static T FindObjectOfType<T>() => FindObjectsOfType<T>().FirstOrDefault();
 	}
 
 	public class GameObject : Object

@@ -41,8 +41,14 @@ namespace UnityEngine.SceneManagement
 			pending = null;
 			EngineLoop.Print("scene " + active.name + " loaded");
 			EngineLoop.muted = true;
-			sceneLoaded?.Invoke(active, LoadSceneMode.Single);
-			EngineLoop.muted = false;
+			try
+			{
+				sceneLoaded?.Invoke(active, LoadSceneMode.Single);
+			}
+			finally
+			{
+				EngineLoop.muted = false;
+			}
 		}
 	}
 }
