@@ -15,7 +15,7 @@ public static class Scenes
 	public static void Register()
 	{
 		if (!registered)
-			SceneManager.sceneLoaded += (scene, mode) => Build(scene.name);
+			SceneManager.sceneLoaded += scene => Build(scene.name);
 		registered = true;
 	}
 

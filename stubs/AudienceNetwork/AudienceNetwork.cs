@@ -26,17 +26,17 @@ namespace AudienceNetwork
 		{
 		}
 
-		protected void Load(Func<Action> didLoad, Func<Action<string>> didFail) => EngineLoop.Later(() =>
+		protected void Load(Action didLoad, Action<string> didFail) => EngineLoop.Later(() =>
 		{
 			if (disposed)
 				return;
 			if (AdFill.Fills("facebook"))
 			{
 				loaded = true;
-				didLoad()?.Invoke();
+				didLoad();
 			}
 			else
-				didFail()?.Invoke("No fill");
+				didFail("No fill");
 		});
 
 		/// <summary>Shows a loaded ad once; a new one must be loaded for the next show.</summary>
@@ -60,7 +60,7 @@ namespace AudienceNetwork
 		{
 		}
 
-		public void LoadAd() => Load(() => AdViewDidLoad, () => AdViewDidFailWithError);
+		public void LoadAd() => Load(() => AdViewDidLoad?.Invoke(), error => AdViewDidFailWithError?.Invoke(error));
 
 		public void Show(AdPosition position) => shown = Display(" at " + position);
 
@@ -83,7 +83,7 @@ namespace AudienceNetwork
 		{
 		}
 
-		public void LoadAd() => Load(() => InterstitialAdDidLoad, () => InterstitialAdDidFailWithError);
+		public void LoadAd() => Load(() => InterstitialAdDidLoad?.Invoke(), error => InterstitialAdDidFailWithError?.Invoke(error));
 
 		public void Show() => Display();
 	}
@@ -97,7 +97,7 @@ namespace AudienceNetwork
 		{
 		}
 
-		public void LoadAd() => Load(() => RewardedVideoAdDidLoad, () => RewardedVideoAdDidFailWithError);
+		public void LoadAd() => Load(() => RewardedVideoAdDidLoad?.Invoke(), error => RewardedVideoAdDidFailWithError?.Invoke(error));
 
 		public void Show() => Display();
 	}

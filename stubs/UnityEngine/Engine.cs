@@ -30,6 +30,14 @@ namespace UnityEngine
 
 		internal static void Later(Action action) => nextFrame.Add(action);
 
+		/// <summary>Sets the field, writing the line only when the value changes.</summary>
+		internal static void Change<T>(ref T field, T value, string line)
+		{
+			if (!EqualityComparer<T>.Default.Equals(field, value))
+				Print(line);
+			field = value;
+		}
+
 		public static void Run(float seconds)
 		{
 			for (int i = (int)Math.Round(seconds / FrameTime); i > 0; i--)
@@ -116,7 +124,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) => !(a == b);
 		public override bool Equals(object o) => ReferenceEquals(this, o);
 		public override int GetHashCode() => base.GetHashCode();
-		public override string ToString() => name;
 
 		/// <summary>Takes effect at the end of the frame.</summary>
 		public static void Destroy(Object o)
@@ -161,7 +168,7 @@ namespace UnityEngine
 		public int layer;
 		bool active = true;
 
-		public GameObject(string name = "GameObject")
+		public GameObject(string name)
 		{
 			this.name = name;
 			transform = AddComponent<Transform>();
@@ -173,12 +180,7 @@ namespace UnityEngine
 		public bool activeSelf => active;
 		internal bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
-		public void SetActive(bool value)
-		{
-			if (active != value)
-				EngineLoop.Print(name + (value ? " shown" : " hidden"));
-			active = value;
-		}
+		public void SetActive(bool value) => EngineLoop.Change(ref active, value, name + (value ? " shown" : " hidden"));
 
 		public Component AddComponent(Type type)
 		{
@@ -231,12 +233,7 @@ namespace UnityEngine
 		public bool enabled
 		{
 			get => on;
-			set
-			{
-				if (on != value)
-					EngineLoop.Print(gameObject.name + " " + GetType().Name + (value ? " enabled" : " disabled"));
-				on = value;
-			}
+			set => EngineLoop.Change(ref on, value, gameObject.name + " " + GetType().Name + (value ? " enabled" : " disabled"));
 		}
 	}
 

@@ -10,17 +10,12 @@ namespace UnityEngine.SceneManagement
 		public string name { get; internal set; }
 	}
 
-	public enum LoadSceneMode
-	{
-		Single
-	}
-
 	public static class SceneManager
 	{
 		static Scene active;
 		static string pending;
 
-		public static event Action<Scene, LoadSceneMode> sceneLoaded;
+		public static event Action<Scene> sceneLoaded;
 
 		public static Scene GetActiveScene() => active;
 
@@ -43,7 +38,7 @@ namespace UnityEngine.SceneManagement
 			EngineLoop.muted = true;
 			try
 			{
-				sceneLoaded?.Invoke(active, LoadSceneMode.Single);
+				sceneLoaded?.Invoke(active);
 			}
 			finally
 			{

@@ -231,9 +231,7 @@ namespace UnityEngine
 			set
 			{
 				var v = Math.Clamp(value, 0f, 1f);
-				if (v != level)
-					EngineLoop.Print(gameObject.name + " volume " + v.ToString("0.##", CultureInfo.InvariantCulture));
-				level = v;
+				EngineLoop.Change(ref level, v, gameObject.name + " volume " + v.ToString("0.##", CultureInfo.InvariantCulture));
 			}
 		}
 
@@ -323,12 +321,7 @@ namespace UnityEngine
 		public Color color
 		{
 			get => tint;
-			set
-			{
-				if (!tint.Equals(value))
-					EngineLoop.Print(name + " color " + value);
-				tint = value;
-			}
+			set => EngineLoop.Change(ref tint, value, name + " color " + value);
 		}
 	}
 
@@ -340,12 +333,7 @@ namespace UnityEngine
 		public Material material
 		{
 			get => current ??= new Material { name = gameObject.name };
-			set
-			{
-				if (current != value)
-					EngineLoop.Print(gameObject.name + " material " + value?.name);
-				current = value;
-			}
+			set => EngineLoop.Change(ref current, value, gameObject.name + " material " + value?.name);
 		}
 	}
 }

@@ -12,12 +12,7 @@ namespace UnityEngine.UI
 		public string text
 		{
 			get => shown;
-			set
-			{
-				if (shown != value)
-					EngineLoop.Print(gameObject.name + " text \"" + value + "\"");
-				shown = value;
-			}
+			set => EngineLoop.Change(ref shown, value, gameObject.name + " text \"" + value + "\"");
 		}
 	}
 
@@ -32,12 +27,7 @@ namespace UnityEngine.UI
 		public bool interactable
 		{
 			get => on;
-			set
-			{
-				if (on != value)
-					EngineLoop.Print(gameObject.name + (value ? " interactable" : " not interactable"));
-				on = value;
-			}
+			set => EngineLoop.Change(ref on, value, gameObject.name + (value ? " interactable" : " not interactable"));
 		}
 	}
 

@@ -7,7 +7,6 @@ namespace UnityEngine.Purchasing
 {
 	public enum ProductType
 	{
-		Consumable,
 		NonConsumable
 	}
 
@@ -18,8 +17,7 @@ namespace UnityEngine.Purchasing
 
 	public enum PurchaseProcessingResult
 	{
-		Complete,
-		Pending
+		Complete
 	}
 
 	public enum PurchaseFailureReason
