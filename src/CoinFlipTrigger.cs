@@ -8,10 +8,9 @@ public class CoinFlipTrigger : MonoBehaviour
 	public AudioSource coinToss;
 
 	/// <summary>
-	/// Runs every physics step while the tagged coin stays inside, calling Play on both animations
-	/// and the sound each time.
+	/// Runs once each time the tagged coin enters, so both animations and the sound play through.
 	/// </summary>
-	void OnTriggerStay(Collider other)
+	void OnTriggerEnter(Collider other)
 	{
 
 		if (other.CompareTag ("Inhand Coin")) {

@@ -203,6 +203,7 @@ public class Move : MonoBehaviour
     {
         PlayerPrefs.SetInt("VideoWatched", 0);
         isWatchVideoPanel = false;
+        videoPanel.SetActive(false);
         watchTime.value = 5;
     }
 }

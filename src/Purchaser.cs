@@ -128,11 +128,13 @@ public class Purchaser : MonoBehaviour, IStoreListener
         {
             PlayerPrefs.SetInt("SilverCoinBought", 1);
             Debug.Log("Congrats you bought silvercoin ");
+            OnShopSilverCoinEquip();
         }
         else if (String.Equals(args.purchasedProduct.definition.id, product_GoldCoin, StringComparison.Ordinal))
         {
             PlayerPrefs.SetInt("GoldCoinBought", 1);
             Debug.Log("Congrats you bought Goldcoin ");
+            OnShopGoldCoinEquip();
         }
         else
         {

@@ -54,6 +54,7 @@ public class MenuTests : GameTest
 		Assert.Contains("PurchaseFailureReason: PaymentDeclined", Log);
 		Assert.Equal(0, Pref("GoldCoinBought"));
 		Get<Purchaser>("Shop").ProcessPurchase(new PurchaseEventArgs(new Product("goldcoin")));
+		Assert.Equal(1, Pref("GoldCoinEquiped"));
 		Play("call Menu OnGold");
 		Assert.True(Obj("equipGoldpanel").activeSelf);
 		Play("call Shop OnShopGoldCoinEquip", "call Menu OnLevel1", "wait 0.1");

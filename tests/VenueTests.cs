@@ -155,6 +155,7 @@ public class VenueTests : GameTest
 		Play("wait 4.1", "call Move OnWatchVideoCancel", "wait 1");
 		Assert.Equal(0, Pref("Current"));
 		Assert.False(Get<Move>("Move").isWatchVideoPanel);
+		Assert.False(Obj("videoPanel").activeSelf);
 	}
 
 	[Fact]
@@ -202,8 +203,10 @@ public class VenueTests : GameTest
 	public void SoundEffects()
 	{
 		PlayerPrefs.SetFloat("sound", 0.2f);
-		Play("call HandTrigger OnTriggerStay inhandCoin");
+		Play("call HandTrigger OnTriggerEnter inhandCoin");
+		Play("call HandTrigger OnTriggerStay inhandCoin", "call HandTrigger OnTriggerStay inhandCoin");
 		Assert.True(Get<Animation>("hand").isPlaying);
+		Assert.Equal(1, Count("coinToss sound played"));
 		Throw();
 		Play("wait 0.1", "call Coin OnCollisionEnter Floor");
 		Assert.Equal(Get<Rigidbody>("Coin").velocity.magnitude / 13f * 0.2f, Get<AudioSource>("Coin").volume, 3);
