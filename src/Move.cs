@@ -178,10 +178,10 @@ public class Move : MonoBehaviour
         Transform camera = body.transform.parent;
         iTween.MoveTo(body.transform.parent.gameObject, new Vector3(camera.position.x, camera.position.y + 2, camera.position.z), 0.7f);
 
-        Invoke("abc", 0.3f);
+        Invoke("animateCameraBack", 0.3f);
     }
 
-    void abc()
+    void animateCameraBack()
     {
         Transform camera = body.transform.parent;
         iTween.MoveTo(body.transform.parent.gameObject, new Vector3(camera.position.x, camera.position.y - 2, camera.position.z), 1.1f);

@@ -15,23 +15,23 @@ public class playBounceAnim : MonoBehaviour
 
 	void OnTriggerEnter(Collider col)
 	{
-		// Invoke finds zxc by its name string, so renaming it breaks this.
-		Invoke("zxc",0.08f);
+		// Invoke finds PlayBounce by its name string, so renaming it breaks this.
+		Invoke("PlayBounce",0.08f);
 	}
 
-	void zxc()
+	void PlayBounce()
 	{
 		if(!found)
 		{
 			anim.Stop();
 			anim.Play();
 			found = true;
-			Invoke("abc",0.3f);
+			Invoke("FoundFalse",0.3f);
 		}
 		
 	}
 
-	void abc()
+	void FoundFalse()
 	{
 		found = false;
 	}
