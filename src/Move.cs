@@ -8,12 +8,12 @@ public class Move : MonoBehaviour
     public CheckBallPass pass;
     private bool allow;
     private bool check;
-    private Vector3 temp;
+    private Vector3 mousePosition;
     private Vector3 startPos;
     private Vector3 startPosButton;
-    float y;
+    float lastX;
     float deltaX;
-    float Y;
+    float startY;
     public PhysicMaterial initial;
     public PhysicMaterial inGame;
     public GameObject hand;
@@ -36,7 +36,7 @@ public class Move : MonoBehaviour
     {
         startPos = body.gameObject.transform.position;
         startPosButton = this.transform.position;
-        Y = this.transform.position.y;
+        startY = this.transform.position.y;
 
         body.gameObject.transform.position = new Vector3(-1f, 3.07f, -1.66f);
         force = 23f;
@@ -45,18 +45,18 @@ public class Move : MonoBehaviour
 
     public void move()
     {
-        temp = Input.mousePosition;
+        mousePosition = Input.mousePosition;
 
-        if (temp.y - Y >= 80)
+        if (mousePosition.y - startY >= 80)
         {
-            temp.z = this.transform.position.z;
-            if (temp.x > y)
+            mousePosition.z = this.transform.position.z;
+            if (mousePosition.x > lastX)
                 deltaX = deltaX + 1;
             
-            else if (temp.x < y)
+            else if (mousePosition.x < lastX)
                 deltaX = deltaX - 1;
-            y = temp.x;
-            this.transform.position = temp;
+            lastX = mousePosition.x;
+            this.transform.position = mousePosition;
             check = true;
         }
         else check = false;
@@ -65,7 +65,7 @@ public class Move : MonoBehaviour
     public void pointerDown()
     {
         allow = true;
-        Y = this.transform.position.y;
+        startY = this.transform.position.y;
     }
 
     public void pointerUp()

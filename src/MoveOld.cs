@@ -9,18 +9,18 @@ public class MoveOld : MonoBehaviour
 
     private bool allow;
     private bool check;
-    private Vector3 temp;
+    private Vector3 mousePosition;
     private Vector3 startPos;
     private Vector3 startPosButton;
-    float y;
+    float lastX;
     float deltaX;
-    float Y;
+    float startY;
     // Use this for initialization
     void Start()
     {
         startPos = body.gameObject.transform.position;
         startPosButton = this.transform.position;
-        Y = this.transform.position.y;
+        startY = this.transform.position.y;
 
         Physics.gravity = new Vector3(0, -40, 0);
 
@@ -28,18 +28,18 @@ public class MoveOld : MonoBehaviour
 
     public void move()
     {
-        temp = Input.mousePosition;
+        mousePosition = Input.mousePosition;
 
-        if (temp.y - Y >= 40)
+        if (mousePosition.y - startY >= 40)
         {
-            temp.z = this.transform.position.z;
-            if (temp.x > y)
+            mousePosition.z = this.transform.position.z;
+            if (mousePosition.x > lastX)
                 deltaX = deltaX + 1;
 
-            else if (temp.x < y)
+            else if (mousePosition.x < lastX)
                 deltaX = deltaX - 1;
-            y = temp.x;
-            this.transform.position = temp;
+            lastX = mousePosition.x;
+            this.transform.position = mousePosition;
             check = true;
         }
         else check = false;
@@ -49,7 +49,7 @@ public class MoveOld : MonoBehaviour
     public void pointerDown()
     {
         allow = true;
-        Y = this.transform.position.y;
+        startY = this.transform.position.y;
     }
 
     public void pointerUp()
