@@ -132,7 +132,7 @@ public class MainMenu : MonoBehaviour
 	/// </summary>
 	IEnumerator LoadScene(string sceneName)
 	{
-		AsyncOperation operation = SceneManager.LoadSceneAsync(sceneName);
+		SceneManager.LoadSceneAsync(sceneName);
 
 		yield return null;
 
