@@ -21,11 +21,7 @@ namespace UnityEngine.SceneManagement
 
 		public static void LoadScene(string sceneName) => pending = sceneName;
 
-		public static AsyncOperation LoadSceneAsync(string sceneName)
-		{
-			LoadScene(sceneName);
-			return new AsyncOperation();
-		}
+		public static void LoadSceneAsync(string sceneName) => LoadScene(sceneName);
 
 		internal static void LoadPending()
 		{

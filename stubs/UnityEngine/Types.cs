@@ -116,10 +116,6 @@ namespace UnityEngine
 		public static void OpenURL(string url) => EngineLoop.Print("opened " + url);
 	}
 
-	public class AsyncOperation
-	{
-	}
-
 	public class Camera : Behaviour
 	{
 		public static Camera main => GameObject.FindWithTag("MainCamera")?.GetComponent<Camera>();
